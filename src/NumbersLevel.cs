@@ -128,7 +128,7 @@ public class NumbersLevel : MonoBehaviour
             }
             done++;
         }
-        if (done == 1)
+        else if (done == 1)
         {
             for (int i = 0; i < 9; i++) //проверка на правильность ответов
             {

@@ -80,9 +80,9 @@ public class WordsLevel : MonoBehaviour
 				wordsForAnswer.Add (words [i]);
 			}
 		}
-		// If every iteration ran, Count equals level and this takes words[level + 1]. That word
-		// was never shown, so it is the new word.
-		correctAnswer = words [wordsForAnswer.Count + 1];
+		// The shown words are words[0] to words[Count - 1], so words[Count] was never shown: it is
+		// the new word.
+		correctAnswer = words [wordsForAnswer.Count];
 		wordsForAnswer.Add (correctAnswer);
 		DataHelper.Shuffle (wordsForAnswer);
 		for (int i = 0; i < wordsForAnswer.Count; i++) 
