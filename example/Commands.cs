@@ -87,11 +87,11 @@ public static class Commands
             PlayerLoop.Frame();
     }
 
-    /// <summary>The shown object of that name, else the one that shows that text.</summary>
+    /// <summary>The shown object of that name, else the button that shows that text.</summary>
     static GameObject Find(string name)
     {
         List<GameObject> shown = Shown();
-        return shown.FirstOrDefault(g => g.name == name) ?? shown.FirstOrDefault(g => g.GetComponent<Text>()?.text == name)
+        return shown.FirstOrDefault(g => g.name == name) ?? shown.FirstOrDefault(g => g.GetComponent<Button>() != null && g.GetComponent<Text>().text == name)
             ?? throw new ArgumentException("Nothing named " + name + " is shown.");
     }
 
