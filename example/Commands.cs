@@ -91,7 +91,7 @@ public static class Commands
     static GameObject Find(string name)
     {
         List<GameObject> shown = Shown();
-        return shown.FirstOrDefault(g => g.name == name) ?? shown.FirstOrDefault(g => g.GetComponent<Button>() != null && g.GetComponent<Text>().text == name)
+        return shown.FirstOrDefault(g => g.name == name) ?? shown.FirstOrDefault(g => g.GetComponent<Button>() != null && g.GetComponent<Text>()?.text == name)
             ?? throw new ArgumentException("Nothing named " + name + " is shown.");
     }
 
