@@ -183,12 +183,7 @@ public static class Scenes
     }
 
     /// <summary>An inactive holder for templates, as prefabs stand apart from the scene.</summary>
-    static Transform Prefabs(Transform canvas)
-    {
-        GameObject prefabs = Make("Prefabs", canvas, 0, 0);
-        prefabs.SetActive(false);
-        return prefabs.transform;
-    }
+    static Transform Prefabs(Transform canvas) => Panel("Prefabs", canvas).transform;
 
     static GameObject Panel(string name, Transform parent)
     {
