@@ -31,8 +31,8 @@ public static class Commands
                     return;
                 case "click":
                     GameObject target = Find(words[1]);
-                    if (target.GetComponent<Button>() != null)
-                        target.GetComponent<Button>().onClick.Invoke();
+                    if (target.GetComponent<Button>() is Button button)
+                        button.onClick.Invoke();
                     else
                         target.SendMessage("OnMouseDown");
                     break;

@@ -77,12 +77,13 @@ public class GameTests
             Run(round == 0 ? "wait 46" : "wait 39");
             Assert.Equal("defaultImage", Sprite("4"));
             Dictionary<string, string> answers = Enumerable.Range(0, 10).ToDictionary(i => Sprite("A" + i), i => "A" + i);
+            string extra = answers.Keys.Except(cells).Single();
             if (round == 1)
-                Run("drag " + answers[answers.Keys.Except(cells).Single()] + " 4");
+                Run("drag " + answers[extra] + " 4");
             else
                 for (int i = 0; i < 9; i++)
                     Run("drag " + answers[cells[i]] + " " + i);
-            Assert.Equal(round == 0 ? cells[4] : answers.Keys.Except(cells).Single(), Sprite("4"));
+            Assert.Equal(round == 0 ? cells[4] : extra, Sprite("4"));
             AssertEnd(round == 0 ? "Win" : "LossPanel", "LevelTimePicture", 1);
         }
     }
