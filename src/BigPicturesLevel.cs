@@ -38,6 +38,7 @@ public class BigPicturesLevel : MonoBehaviour
         // Saved wins plus 3: level 0 gives 3, level 2 gives 5.
         numberAllPictures = NumberOfImages();
         mas = new List<int>();
+        masForAnswer = 0;
         NewPictures();
     }
 

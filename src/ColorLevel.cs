@@ -60,7 +60,7 @@ public class ColorLevel : MonoBehaviour
         timeF += Time.deltaTime;
         // At most one 0.1 s step per frame and the surplus is dropped, so at low frame rates the
         // countdown runs slower than real time.
-        if (timeF >= 0.1f)
+        if (timeF >= 0.1f && timeEq > 0)
         {
             timeEq = timeEq - 0.1f;
             timeF = 0.0f;
@@ -171,6 +171,9 @@ public class ColorLevel : MonoBehaviour
 
     public void ComperisonColor(Color color)
     {
+        // Once the round is won or lost, further presses do nothing.
+        if (lossPanel.activeSelf || winPanel.activeSelf)
+            return;
         // Flashes the panel white for 0.1 s, then shows the chosen colour, even on a wrong answer.
         StartCoroutine(NewColor(color));
         // Buttons must pass the same Color constants that RandomColor returns.

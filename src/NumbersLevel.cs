@@ -60,8 +60,10 @@ public class NumbersLevel : MonoBehaviour
 
     void Update()
     {
-        // Convert.ToInt16 rounds to the nearest whole second for display.
-        textTime.text = System.Convert.ToInt16(timeEq).ToString();
+        // Convert.ToInt16 rounds to the nearest whole second for display; the first press destroys
+        // the label.
+        if (textTime != null)
+            textTime.text = System.Convert.ToInt16(timeEq).ToString();
         timeF += Time.deltaTime;
         // Each 0.1 s tick resets timeF to zero, so any overshoot past 0.1 is dropped and the
         // countdown runs slightly slower than real time.
@@ -132,8 +134,8 @@ public class NumbersLevel : MonoBehaviour
         {
             for (int i = 0; i < 9; i++) //проверка на правильность ответов
             {
-                // An empty or non-numeric answer makes Convert.ToInt32 throw a FormatException.
-                if (System.Convert.ToInt32(textForAnswer[i].text) == mas[i])
+                // An empty or non-numeric answer counts as wrong.
+                if (int.TryParse(textForAnswer[i].text, out int number) && number == mas[i])
                 {
                     counter++;
                 }
@@ -149,8 +151,9 @@ public class NumbersLevel : MonoBehaviour
             {
                 StartCoroutine(NotCorrect());
             }
-            // Reset so the next check starts counting from zero.
+            // Reset the count, and move on so that later presses check nothing.
             counter = 0;
+            done++;
 
         }
 

@@ -50,6 +50,7 @@ public class TimePicturesLevel : MonoBehaviour
 
         mas = new List<int>();
 		masForAnswer = new List<int>();
+		numberCorrectAnswer = 0;
 
         // The bound is inclusive, so the pool holds 32 ids, 0 to 31, each the name of a sprite
         // under Resources.

@@ -103,7 +103,7 @@ public class WordsLevel : MonoBehaviour
 		textTime.text = Convert.ToInt16 (timeEq).ToString ();
 		//timer
 		timeF += Time.deltaTime;
-		if (timeF >= 0.1f) {
+		if (timeF >= 0.1f && timeEq > 0) {
 			timeEq = timeEq - 0.1f;
 			timeF = 0;
 		}
@@ -120,11 +120,11 @@ public class WordsLevel : MonoBehaviour
 		//answer
 		if (answer!=null) 
 		{
-			if (answer == correctAnswer) 
+			if (answer == correctAnswer && !lossPanel.activeSelf) 
 			{
 				StartCoroutine (Correct ());
 			}
-			if (answer != correctAnswer)
+			if (answer != correctAnswer && !winPanel.activeSelf)
 			{
 				StartCoroutine (NotCorrect ());
 			}

@@ -93,7 +93,7 @@ public class GameTests
     {
         Load(3, "LevelNumbers", 0);
         Assert.Equal("30", Text("Time"));
-        foreach (string wrong in new[] { null, "99" })
+        foreach (string wrong in new[] { null, "99", "" })
         {
             List<string> numbers = Enumerable.Range(0, 9).Select(i => Text("N" + i)).ToList();
             Assert.All(numbers, n => Assert.InRange(int.Parse(n), 0, 9 + 3 * PlayerPrefs.GetInt("LevelNumbers")));
@@ -125,6 +125,11 @@ public class GameTests
     public void PicturesPressedInTheOrderShownWinAndAWrongOneLoses()
     {
         Load(5, "LevelBigPictures", 0);
+        // One right answer, then a new round through the menu: its answers count from the first.
+        string first = Sprite("Picture");
+        while (Find("Answers") == null)
+            Run("click Next");
+        Run("click " + first, "click Menu", "click BigPictures");
         foreach (bool win in new[] { true, false })
         {
             var shown = new List<string>();
