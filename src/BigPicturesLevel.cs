@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class BigPicturesLevel : MonoBehaviour
 {
     public Text textNext, textWrong, textRight, textMenu, textContinue;
-    public static int numberAllPictures = new int();
+    public static int numberAllPictures;
     public SpriteRenderer sprite;
     public GameObject waitPanel, picturesForAnswer;
     public Button btnNext;

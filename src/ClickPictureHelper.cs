@@ -9,7 +9,7 @@ public class ClickPictureHelper : MonoBehaviour
 	void Start ()
     {
         // Saved so the shrink effect can restore the original size.
-        scalePic = (Vector2)gameObject.transform.localScale;
+        scalePic = gameObject.transform.localScale;
         bigPicture = new BigPicturesLevel();
 	}
 	

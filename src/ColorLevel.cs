@@ -42,7 +42,7 @@ public class ColorLevel : MonoBehaviour
             }
             else
             {
-                Image image = Instantiate(ImageColor, new Vector2(0, 0), Quaternion.identity)as Image;
+                Image image = Instantiate(ImageColor, new Vector2(0, 0), Quaternion.identity);
                 image.transform.SetParent(canvas.transform, false);
                 image.transform.SetParent(empty.transform, false);
                 image.transform.position = new Vector2(Screen.width / 2, Screen.height - Screen.height / 10 - i * Screen.height / 7);

@@ -58,7 +58,7 @@ public class WordsLevel : MonoBehaviour
 
 		level = currentLevel + 4;
 		wordsForAnswer = new List<string> ();
-		words = TextData.wordsArray[TextData.userLanguage] as List<string>;
+		words = TextData.wordsArray[TextData.userLanguage];
 		DataHelper.Shuffle (words);
 		// Iteration i == level places the button below the list instead of adding a word, so level
 		// words are shown. The Count - 1 bound keeps one spare word for the answer.
