@@ -48,8 +48,7 @@ public class BigPicturesLevel : MonoBehaviour
         // coroutines.
         if (replacementPicture)
         {
-            Sprite s = Resources.Load<Sprite>(numberStatic.ToString());
-            sprite.sprite = s;
+            sprite.sprite = Resources.Load<Sprite>(numberStatic.ToString());
             replacementPicture = false;
         }
         if (loose)
@@ -68,9 +67,7 @@ public class BigPicturesLevel : MonoBehaviour
     }
     public int NumberOfImages()
     {
-        int allPictures = PlayerPrefs.GetInt("LevelBigPictures");
-        allPictures = allPictures + 3;
-        return allPictures;
+        return PlayerPrefs.GetInt("LevelBigPictures") + 3;
     }
 
     public void NextClick()
@@ -86,16 +83,14 @@ public class BigPicturesLevel : MonoBehaviour
             // Upper bound is exclusive, so only sprites named 0 to 8 are used.
             int numberSprite = Random.Range(0, 9);
             mas.Add(numberSprite);
-            Sprite s = Resources.Load<Sprite>(numberSprite.ToString());
-            sprite.sprite = s;
+            sprite.sprite = Resources.Load<Sprite>(numberSprite.ToString());
             numberPictures++;
         }
         // Once the sequence is complete, the shown picture is replaced and answer buttons take
         // over from Next.
         if (numberPictures > numberAllPictures)
         {
-            Sprite s = Resources.Load<Sprite>("defaultImage");
-            sprite.sprite = s;
+            sprite.sprite = Resources.Load<Sprite>("defaultImage");
             picturesForAnswer.SetActive(true);
             btnNext.gameObject.SetActive(false);
         }

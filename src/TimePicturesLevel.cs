@@ -70,16 +70,12 @@ public class TimePicturesLevel : MonoBehaviour
 
 		for (int i = 0; i<9; i++)
 		{
-			string a = mas[i].ToString();
-			Sprite sprites = Resources.Load<Sprite> (a);
-			sprite [i].sprite = sprites;
+			sprite [i].sprite = Resources.Load<Sprite> (mas[i].ToString());
 		}
 
 		for (int i = 0; i <10; i++)
 		{
-			string b = masForAnswer[i].ToString();
-			Sprite sprite = Resources.Load<Sprite> (b);
-			spriteForAnswer [i].sprite= sprite;
+			spriteForAnswer [i].sprite = Resources.Load<Sprite> (masForAnswer[i].ToString());
 		}
 		
 		timeEq = TimeLevel ();
@@ -109,9 +105,7 @@ public class TimePicturesLevel : MonoBehaviour
 		//change picture
 		if (replacementPicture) 
 		{
-			string a = masForAnswer [numberAnswerStatic].ToString();
-			Sprite sprites = Resources.Load<Sprite> (a);
-			sprite [numbercellStatic].sprite = sprites;
+			sprite [numbercellStatic].sprite = Resources.Load<Sprite> (masForAnswer [numberAnswerStatic].ToString());
 			replacementPicture = false;
 		}
 		if (loose)
@@ -134,8 +128,7 @@ public class TimePicturesLevel : MonoBehaviour
 		answerPanel.SetActive (true);
 		for (int i = 0; i<9; i++)
 		{
-			Sprite sprites = Resources.Load<Sprite> ("defaultImage");
-			sprite [i].sprite = sprites;
+			sprite [i].sprite = Resources.Load<Sprite> ("defaultImage");
 		}
 	}
 
@@ -155,8 +148,6 @@ public class TimePicturesLevel : MonoBehaviour
 	{
 		numberAnswerStatic = numberAnswer;
 		numbercellStatic = numbercell;
-		string a = masForAnswer[numberAnswer].ToString();
-		Sprite sprites = Resources.Load<Sprite> (a);
 		replacementPicture = true;
 		// A wrong placement resets the count, so only nine correct placements in a row win.
 		if (mas [numbercell] == masForAnswer [numberAnswer]) 
