@@ -95,9 +95,3 @@ namespace UnityEngine.EventSystems
         void OnDrag(PointerEventData eventData);
     }
 }
-
-namespace UnityEngine.Animations
-{
-    /// <summary>Only so that the namespace exists: nothing here uses it.</summary>
-    class Namespace { }
-}
